@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text.Json.Nodes;
+using Firebase.Database;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Video;
@@ -20,6 +21,13 @@ public class JobTests : ShopTest
         Assert.NotNull(video.texture);
         Assert.Same(video.texture, find("Video").GetComponent<RawImage>().texture);
         Assert.False(shown("NetworkPanel"));
+
+        // A clip that takes longer than a second to prepare.
+        Player.reset();
+        VideoPlayer.prepareTime = 1.5f;
+        ShopScene.build();
+        Player.runFrames(150);
+        Assert.NotNull(find("Video").GetComponent<RawImage>().texture);
     }
 
     [Fact]
@@ -69,6 +77,16 @@ public class JobTests : ShopTest
         Assert.Equal(new[] { "Rs. 800", "Rs. 900" }, prices("ItemList"));
         Assert.Equal(20, sprite("ItemList/1/0").texture.width);
         Assert.Equal("b", find("ItemList/1/0").GetComponent<PrivateData>().Id);
+
+        // The catalog changes while the room is open, then after it is left for another category.
+        DatabaseReference stock = FirebaseDatabase.DefaultInstance.GetReference("categories/t-shirts/b/quantity");
+        stock.SetValueAsync(2);
+        Assert.Equal(new[] { "a", "b" }, component<FirebaseData>().getIds());
+        Assert.Equal(new[] { "5", "2" }, component<FirebaseData>().getQtys());
+        run("call dressingRoomScript updateObjects", "call BasicNavigationScript nav4");
+        browse("jeans_pantCat", 0, 0);
+        stock.SetValueAsync(1);
+        Assert.Equal(new[] { "j", "k" }, component<FirebaseData>().getIds());
     }
 
     [Fact]
@@ -128,6 +146,20 @@ public class JobTests : ShopTest
         Assert.Same(sprite("LeftList/0/0"), sprite("TryOnShirt"));
         Assert.Equal(new[] { "k", "a" }, component<CartHandler>().SelectedITemIDs);
         Assert.Equal(new[] { "2 in One", "2 in One" }, component<CartHandler>().Titles);
+
+        // The catalog changes while the room is open, then after it is left and opened for shirts and trousers not in stock.
+        DatabaseReference shirt = FirebaseDatabase.DefaultInstance.GetReference("categories/t-shirts/a/quantity");
+        DatabaseReference trousers = FirebaseDatabase.DefaultInstance.GetReference("categories/jeans/k/quantity");
+        shirt.SetValueAsync(4);
+        trousers.SetValueAsync(1);
+        Assert.Equal(new[] { "a", "b" }, component<DataManager2>().getIdsA());
+        Assert.Equal(new[] { "j", "k" }, component<DataManager2>().getIdsB());
+        run("call dressingRoomScript2 updateObjects", "call BasicNavigationScript nav4_1");
+        twoInOne(0, 0, "two_in_one_1");
+        shirt.SetValueAsync(3);
+        trousers.SetValueAsync(2);
+        Assert.Empty(component<DataManager2>().getIdsA());
+        Assert.Empty(component<DataManager2>().getIdsB());
     }
 
     [Theory]

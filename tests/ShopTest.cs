@@ -93,9 +93,9 @@ public abstract class ShopTest : IDisposable
             "pick SizeDropdown " + size, "pick ColorDropdown " + color, "call BasicNavigationScript openDressingRoon", "call dressingRoomScript getSizeColor");
     }
 
-    protected static void twoInOne(int size, int waist)
+    protected static void twoInOne(int size, int waist, string set = "two_in_one_3")
     {
-        run("call BasicNavigationScript nav1", "call dressingRoomScript2 two_in_one_3", "call BasicNavigationScript inputScreenNav1",
+        run("call BasicNavigationScript nav1", "call dressingRoomScript2 " + set, "call BasicNavigationScript inputScreenNav1",
             "pick SizeDropdown2 " + size, "pick WaistDropdown " + waist, "call BasicNavigationScript openDressingRoon2", "call dressingRoomScript2 getSizeWaist");
     }
 

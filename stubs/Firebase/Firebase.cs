@@ -1,6 +1,7 @@
 // Stand-in for the Firebase Unity SDK's app and Realtime Database (namespaces Firebase and Firebase.Database):
 // not Firebase's code. The database is one JSON tree, kept in the file that the setting FIREBASE_DATABASE_FILE
 // names (read when that setting is first used, written back after each SetValueAsync), else in memory.
+// ValueChanged handlers stay until removed, and hear of every write at, above or under their path.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -27,6 +28,7 @@ namespace Firebase.Database
         static FirebaseDatabase instance;
         readonly string file;
         internal readonly JsonObject root;
+        internal readonly List<(DatabaseReference reference, EventHandler<ValueChangedEventArgs> handler)> listeners = new List<(DatabaseReference, EventHandler<ValueChangedEventArgs>)>();
 
         FirebaseDatabase(string file)
         {
@@ -104,20 +106,31 @@ namespace Firebase.Database
             }
             parent[Key] = JsonSerializer.SerializeToNode(value);
             database.save();
+            foreach (var listener in database.listeners.ToList().Where(l => l.reference.path.Zip(path).All(names => names.First == names.Second)))
+            {
+                listener.reference.fire(listener.handler);
+            }
             return Task.CompletedTask;
         }
 
-        // A handler gets at once the snapshot of this path as it is stored.
+        // A handler gets at once the snapshot of this path as it is stored, and again after each write that touches it.
         public event EventHandler<ValueChangedEventArgs> ValueChanged
         {
             add
             {
-                JsonNode node = path.Aggregate((JsonNode)database.root, (parent, name) => (parent as JsonObject)?[name]);
-                value(this, new ValueChangedEventArgs(new DataSnapshot(Key, node?.DeepClone())));
+                database.listeners.Add((this, value));
+                fire(value);
             }
             remove
             {
+                database.listeners.Remove((this, value));
             }
+        }
+
+        void fire(EventHandler<ValueChangedEventArgs> handler)
+        {
+            JsonNode node = path.Aggregate((JsonNode)database.root, (parent, name) => (parent as JsonObject)?[name]);
+            handler(this, new ValueChangedEventArgs(new DataSnapshot(Key, node?.DeepClone())));
         }
     }
 

@@ -349,6 +349,7 @@ namespace UnityEngine
             frameCount = -1;
             Time.time = 0;
             Application.reachability = null;
+            Video.VideoPlayer.prepareTime = 0;
         }
 
         // The first call wakes the whole scene (Awake, OnEnable); each frame runs Start, Update and the coroutines.

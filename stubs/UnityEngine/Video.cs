@@ -1,5 +1,6 @@
 // Stand-in for Unity's video player (namespace UnityEngine.Video): not Unity's code, and it renders nothing.
-// Prepare is done at once when there is a clip; the texture is blank; Play marks it playing.
+// Prepare of a clip is done after prepareTime seconds (none unless the host sets it); the texture, there once it is
+// prepared, is blank; Play marks it playing.
 namespace UnityEngine.Video
 {
     public enum VideoSource
@@ -18,14 +19,24 @@ namespace UnityEngine.Video
         public bool isLooping;
         public VideoSource source;
         public VideoClip clip;
-        public bool isPrepared { get; private set; }
+        public static float prepareTime;
+        float preparedAt = float.MaxValue;
+        readonly Texture frame = new Texture();
         public bool isPlaying { get; private set; }
-        public Texture texture { get; private set; }
+
+        public bool isPrepared
+        {
+            get { return clip != null && Time.time >= preparedAt; }
+        }
+
+        public Texture texture
+        {
+            get { return isPrepared ? frame : null; }
+        }
 
         public void Prepare()
         {
-            isPrepared = clip != null;
-            texture = isPrepared ? new Texture() : null;
+            preparedAt = Time.time + prepareTime;
         }
 
         public void Play()

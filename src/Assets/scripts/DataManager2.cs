@@ -9,6 +9,8 @@ using Firebase;
 public class DataManager2 : MonoBehaviour
 {
     private DatabaseReference databaseRef;
+    private DatabaseReference databaseRef_A, databaseRef_B;
+    private System.EventHandler<ValueChangedEventArgs> valueChanged_A, valueChanged_B;
     //a is for shirts
     private List<string> urls_A;
     private List<string> prices_A;
@@ -104,10 +106,19 @@ public class DataManager2 : MonoBehaviour
 
     public void loadDataA(string categoryA, string size, System.Collections.IEnumerator loadA)
     {
+        if (databaseRef_A != null)
+        {
+            databaseRef_A.ValueChanged -= valueChanged_A;
+        }
         databaseRef = FirebaseDatabase.DefaultInstance.GetReference("categories").Child(categoryA);
-        databaseRef.ValueChanged += (object sender, ValueChangedEventArgs e) => {
+        databaseRef_A = databaseRef;
+        valueChanged_A = (object sender, ValueChangedEventArgs e) => {
             if (e.Snapshot != null && e.Snapshot.ChildrenCount > 0)
             {
+                urls_A.Clear();
+                prices_A.Clear();
+                ids_A.Clear();
+                qtys_A.Clear();
                 foreach (DataSnapshot data in e.Snapshot.Children)
                 {
                     if (data.Child("downloadUri") == null || data.Child("downloadUri").Value == null)
@@ -127,13 +138,23 @@ public class DataManager2 : MonoBehaviour
                 StartCoroutine(loadA);
             }
         };
+        databaseRef.ValueChanged += valueChanged_A;
     }
     public void loadDataB(string categoryB, string waist, System.Collections.IEnumerator loadB)
     {
+        if (databaseRef_B != null)
+        {
+            databaseRef_B.ValueChanged -= valueChanged_B;
+        }
         databaseRef = FirebaseDatabase.DefaultInstance.GetReference("categories").Child(categoryB);
-        databaseRef.ValueChanged += (object sender, ValueChangedEventArgs e) => {
+        databaseRef_B = databaseRef;
+        valueChanged_B = (object sender, ValueChangedEventArgs e) => {
             if (e.Snapshot != null && e.Snapshot.ChildrenCount > 0)
             {
+                urls_B.Clear();
+                prices_B.Clear();
+                ids_B.Clear();
+                qtys_B.Clear();
                 foreach (DataSnapshot data in e.Snapshot.Children)
                 {
                     if (data.Child("downloadUri") == null || data.Child("downloadUri").Value == null)
@@ -153,6 +174,7 @@ public class DataManager2 : MonoBehaviour
                 StartCoroutine(loadB);
             }
         };
+        databaseRef.ValueChanged += valueChanged_B;
     }
 
     public void updateObjects()

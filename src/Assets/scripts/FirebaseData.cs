@@ -16,6 +16,7 @@ Each category holds items with the following structure:
 
 public class FirebaseData : MonoBehaviour {
     DatabaseReference databaseRef;
+    System.EventHandler<ValueChangedEventArgs> valueChanged;
     List <string> urls,prices;
     List <string> ids, qtys;
     private void Start () {
@@ -63,13 +64,21 @@ public class FirebaseData : MonoBehaviour {
     public void loadData(string category,string size, string color,IEnumerator load)
     {
 
+        if (databaseRef != null)
+        {
+            databaseRef.ValueChanged -= valueChanged;
+        }
         databaseRef = FirebaseDatabase.DefaultInstance.GetReference("categories").Child(category);
 
-        databaseRef.ValueChanged += (sender, e) =>
+        valueChanged = (sender, e) =>
         {
             if (e.Snapshot != null && e.Snapshot.ChildrenCount > 0)
             {
                 //We have data!
+                urls.Clear();
+                prices.Clear();
+                ids.Clear();
+                qtys.Clear();
 
                 foreach (var childSnapshot in e.Snapshot.Children)
                 {
@@ -111,6 +120,7 @@ public class FirebaseData : MonoBehaviour {
                
             }
         };
+        databaseRef.ValueChanged += valueChanged;
     }
     public void updateObjects()
     {

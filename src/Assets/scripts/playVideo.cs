@@ -31,7 +31,6 @@ public class playVideo : MonoBehaviour {
         while (!videoplayer.isPrepared)
         {
             yield return waitTime;       // Perpare Video.
-            break;
         }
 
         image.texture = videoplayer.texture;        // set Image Texture to Video Texture.
