@@ -28,7 +28,7 @@ namespace Firebase.Database
         static FirebaseDatabase instance;
         readonly string file;
         internal readonly JsonObject root;
-        internal readonly List<(DatabaseReference reference, EventHandler<ValueChangedEventArgs> handler)> listeners = new List<(DatabaseReference, EventHandler<ValueChangedEventArgs>)>();
+        internal readonly List<(DatabaseReference reference, EventHandler<ValueChangedEventArgs> handler)> listeners = new();
 
         FirebaseDatabase(string file)
         {
