@@ -141,10 +141,10 @@ public class JobTests : ShopTest
         Assert.True(shown("Message8"));
         run("click RightList/1", "call dressingRoomScript2 addToCart");
         Assert.Same(sprite("RightList/1/0"), sprite("TryOnTrousers"));
-        Assert.Equal(new[] { "k" }, component<CartHandler>().SelectedITemIDs);
+        Assert.Equal(new[] { "k" }, component<CartHandler>().SelectedItemIDs);
         run("click LeftList/0", "call dressingRoomScript2 addToCart");
         Assert.Same(sprite("LeftList/0/0"), sprite("TryOnShirt"));
-        Assert.Equal(new[] { "k", "a" }, component<CartHandler>().SelectedITemIDs);
+        Assert.Equal(new[] { "k", "a" }, component<CartHandler>().SelectedItemIDs);
         Assert.Equal(new[] { "2 in One", "2 in One" }, component<CartHandler>().Titles);
 
         // The catalog changes while the room is open, then after it is left and opened for shirts and trousers not in stock.

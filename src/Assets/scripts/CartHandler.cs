@@ -7,7 +7,7 @@ using System;
 
 public class CartHandler : MonoBehaviour {
 
-	private List<string> selectedITemIDs;
+	private List<string> selectedItemIDs;
 	private List<Image> images;
 	private List<string> titles;
 	private List<string> sizes;
@@ -18,7 +18,7 @@ public class CartHandler : MonoBehaviour {
 
 	// Start is called before the first frame update
 	void Start () {
-		selectedITemIDs = new List<string> ();
+		selectedItemIDs = new List<string> ();
 		images = new List<Image> ();
 		titles = new List<string> ();
 		sizes = new List<string> ();
@@ -27,7 +27,7 @@ public class CartHandler : MonoBehaviour {
 		categories = new List<string> ();
 	}
 
-	public List<string> SelectedITemIDs { get => selectedITemIDs; set => selectedITemIDs = value; }
+	public List<string> SelectedItemIDs { get => selectedItemIDs; set => selectedItemIDs = value; }
 	public List<Image> Images { get => images; set => images = value; }
 	public List<string> Titles { get => titles; set => titles = value; }
 	public List<string> Sizes { get => sizes; set => sizes = value; }
@@ -37,7 +37,7 @@ public class CartHandler : MonoBehaviour {
 	public int TotalPrice { get => totalPrice; set => totalPrice = value; }
 
 	public void addToCart (string id, Image img, string title, string size, string qty, string price, string cat) {
-		SelectedITemIDs.Add (id);
+		SelectedItemIDs.Add (id);
 		Images.Add (img);
 		Titles.Add (title);
 		Sizes.Add (size);
@@ -49,11 +49,11 @@ public class CartHandler : MonoBehaviour {
 	}
 
 	public void removeFromCart (string id) {
-		int rmvindx = SelectedITemIDs.IndexOf (id);
+		int rmvindx = SelectedItemIDs.IndexOf (id);
 
 		TotalPrice = TotalPrice - ((int.Parse (Prices[rmvindx])) * (int.Parse (Qtys[rmvindx])));
 
-		SelectedITemIDs.RemoveAt (rmvindx);
+		SelectedItemIDs.RemoveAt (rmvindx);
 		Images.RemoveAt (rmvindx);
 		Titles.RemoveAt (rmvindx);
 		Sizes.RemoveAt (rmvindx);
@@ -63,7 +63,7 @@ public class CartHandler : MonoBehaviour {
 	}
 
 	public void resetCart () {
-		SelectedITemIDs = new List<string> ();
+		SelectedItemIDs = new List<string> ();
 		Images = new List<Image> ();
 		Titles = new List<string> ();
 		Sizes = new List<string> ();
@@ -74,7 +74,7 @@ public class CartHandler : MonoBehaviour {
 	}
 
 	public int getCartCount () {
-		return SelectedITemIDs.Count;
+		return SelectedItemIDs.Count;
 	}
 
 	public int getTotalBill () {
@@ -82,7 +82,7 @@ public class CartHandler : MonoBehaviour {
 	}
 
 	public bool checkNewId (string id) {
-		return SelectedITemIDs.Contains (id);
+		return SelectedItemIDs.Contains (id);
 	}
 
 }

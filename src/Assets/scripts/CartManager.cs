@@ -85,14 +85,14 @@ public class CartManager : MonoBehaviour {
 
 			stuffObj.transform.SetParent (scrollContent.transform, false);
 			stuffObj.transform.GetChild (0).GetComponent<Image> ().sprite = cartHandler.Images[i].sprite;
-			stuffObj.transform.GetChild (0).GetComponent<PrivateData> ().Id = cartHandler.SelectedITemIDs[i];
+			stuffObj.transform.GetChild (0).GetComponent<PrivateData> ().Id = cartHandler.SelectedItemIDs[i];
 
 			stuffObj.transform.GetChild (1).GetComponent<Text> ().text = cartHandler.Titles[i];
 			stuffObj.transform.GetChild (3).GetComponent<Text> ().text = "Size: " + cartHandler.Sizes[i];
 			stuffObj.transform.GetChild (4).GetComponent<Text> ().text = "Quantity: " + cartHandler.Qtys[i];
 			stuffObj.transform.GetChild (5).GetComponent<Text> ().text = "Rs. " + cartHandler.Prices[i];
 
-			string gid = cartHandler.SelectedITemIDs[i];
+			string gid = cartHandler.SelectedItemIDs[i];
 
 			stuffObj.transform.GetChild (2).GetComponent<Button> ().onClick.AddListener (delegate {
 				updateCartRemove (gid);
@@ -157,7 +157,7 @@ public class CartManager : MonoBehaviour {
 	}
 
 	public List<string> getStuffIDs () {
-		return cartHandler.SelectedITemIDs;
+		return cartHandler.SelectedItemIDs;
 	}
 
 	public List<string> getStuffTypes () {
