@@ -49,17 +49,17 @@ public class CartHandler : MonoBehaviour {
 	}
 
 	public void removeFromCart (string id) {
-		int rmvindx = SelectedItemIDs.IndexOf (id);
+		int removeIndex = SelectedItemIDs.IndexOf (id);
 
-		TotalPrice = TotalPrice - ((int.Parse (Prices[rmvindx])) * (int.Parse (Qtys[rmvindx])));
+		TotalPrice = TotalPrice - ((int.Parse (Prices[removeIndex])) * (int.Parse (Qtys[removeIndex])));
 
-		SelectedItemIDs.RemoveAt (rmvindx);
-		Images.RemoveAt (rmvindx);
-		Titles.RemoveAt (rmvindx);
-		Sizes.RemoveAt (rmvindx);
-		Qtys.RemoveAt (rmvindx);
-		Prices.RemoveAt (rmvindx);
-		Categories.RemoveAt (rmvindx);
+		SelectedItemIDs.RemoveAt (removeIndex);
+		Images.RemoveAt (removeIndex);
+		Titles.RemoveAt (removeIndex);
+		Sizes.RemoveAt (removeIndex);
+		Qtys.RemoveAt (removeIndex);
+		Prices.RemoveAt (removeIndex);
+		Categories.RemoveAt (removeIndex);
 	}
 
 	public void resetCart () {
