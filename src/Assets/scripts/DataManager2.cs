@@ -189,7 +189,7 @@ public class DataManager2 : MonoBehaviour
         qtys_B = new List<string>();
     }
 
-    public void finishCoutine()
+    public void finishCoroutine()
     {
         StopAllCoroutines();
     }

@@ -129,7 +129,7 @@ public class FirebaseData : MonoBehaviour {
         ids = new List<string>();
         qtys = new List<string>();
     }
-    public void finishCoutine()
+    public void finishCoroutine()
     {
         StopAllCoroutines();
     }

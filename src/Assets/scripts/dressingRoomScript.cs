@@ -150,7 +150,7 @@ public class dressingRoomScript : MonoBehaviour
         VDR.setQtyText("1");
         VDR.ClearScrollContents();
         firebaseData.updateObjects();
-        firebaseData.finishCoutine();
+        firebaseData.finishCoroutine();
         cartManager.setCatCheck("");
     }
 }

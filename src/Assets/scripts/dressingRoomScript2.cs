@@ -224,7 +224,7 @@ public class dressingRoomScript2 : MonoBehaviour
         VDR_2.setCategoryB(null);
         
         dataManager_2.updateObjects();
-        dataManager_2.finishCoutine();
+        dataManager_2.finishCoroutine();
         cartManager.setCatCheck("");
     }
 }
