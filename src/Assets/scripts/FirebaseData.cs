@@ -22,7 +22,7 @@ public class FirebaseData : MonoBehaviour {
     private void Start () {
         //Query data from firebase
 
-       FirebaseApp app = FirebaseApp.GetInstance("https://shop-catalog-db.example/");
+        FirebaseApp.GetInstance("https://shop-catalog-db.example/");
         
         urls = new List<string>();
         prices = new List<string>();

@@ -21,7 +21,7 @@ public class OrderData : MonoBehaviour
     DatabaseReference keyReference;
     void Start()
     {
-        FirebaseApp app = FirebaseApp.GetInstance("https://shop-catalog-db.example/");
+        FirebaseApp.GetInstance("https://shop-catalog-db.example/");
     }
     private void Awake()
     {
