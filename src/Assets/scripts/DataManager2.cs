@@ -104,7 +104,7 @@ public class DataManager2 : MonoBehaviour
     }
     //the loadata will load data for two in ones only
 
-    public void loadDataA(string categoryA, string size, System.Collections.IEnumerator loadA)
+    public void loadDataA(string categoryA, string size, IEnumerator loadA)
     {
         if (databaseRef_A != null)
         {
@@ -140,7 +140,7 @@ public class DataManager2 : MonoBehaviour
         };
         databaseRef.ValueChanged += valueChanged_A;
     }
-    public void loadDataB(string categoryB, string waist, System.Collections.IEnumerator loadB)
+    public void loadDataB(string categoryB, string waist, IEnumerator loadB)
     {
         if (databaseRef_B != null)
         {
